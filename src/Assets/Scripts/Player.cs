@@ -36,7 +36,7 @@ public class Player : MonoBehaviour
 
     public ParticleSystem footstepParticles;
 
-    public string thickLayer = "Thickworld";
+    public string thickLayer = "Thickland";
     public string thinLayer = "Flatland";
 
     // objects that the player stores based on "collision-based-detection" the player can be altered to become bool'd out of this requirement

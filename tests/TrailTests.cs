@@ -1,0 +1,35 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Job 9: the trail grid
+public class TrailTests : LevelTest
+{
+    [Fact]
+    public void GridIsLaidOutFromPrefab()
+    {
+        Engine.Step();
+        var cells = level.grid.GetComponentsInChildren<TrailCollider>();
+        Assert.Equal(6, cells.Length);
+        Assert.True(Vector3.Distance(new Vector3(2.32f, -0.84f, 0), cells.Last().transform.position) < 0.0001f);
+    }
+
+    [Fact]
+    public void LeavingCellLaysTrailUnlessBlockedAndClearRemovesIt()
+    {
+        Engine.Step();
+        var cells = level.grid.GetComponentsInChildren<TrailCollider>();
+        Touch(cells[0], "OnTriggerExit2D");
+        Touch(level.blocker);
+        Touch(cells[1], "OnTriggerExit2D");
+        Touch(level.blocker, "OnTriggerExit2D");
+        Touch(cells[2], "OnTriggerExit2D");
+        cells[3].gameObject.SendMessage("OnTriggerExit2D", level.box);
+        Assert.Equal(new[] { true, false, true, false }, cells.Take(4).Select(c => c.GetComponent<Renderer>().enabled));
+        Assert.Equal(new[] { false, true, false, true }, cells.Take(4).Select(c => c.GetComponent<Collider2D>().isTrigger));
+
+        level.grid.Clear();
+        Assert.All(cells, c => Assert.False(c.GetComponent<Renderer>().enabled));
+        Assert.All(cells, c => Assert.True(c.GetComponent<Collider2D>().isTrigger));
+    }
+}
