@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -14,19 +13,19 @@ public class DoorTests : LevelTest
         Begin();
         level.plate.gameObject.SendMessage("OnTriggerEnter2D", level.box);
         Engine.Step();
-        Touch(level.doorTrigger);
+        Host.Touch(level.doorTrigger);
         Engine.Step(5);
         Assert.False(player.canMove);
         Assert.True(player.thickRendererPivot.localPosition.y > 0);
 
-        Until(() => player.canMove);
+        Host.Until(() => player.canMove);
         Assert.True(Vector3.Distance(player.transform.position, level.door.transform.position) <= 0.1f);
         Assert.Equal(0, player.thinRendererPivot.localPosition.y);
         Assert.False(player.IsCurrentlyThick());
         Assert.Equal(LayerMask.NameToLayer("Flatland"), player.gameObject.layer);
         Assert.False(player.thickRenderer.enabled);
         Assert.True(player.thinRenderer.enabled);
-        Until(() => Mathf.Abs(rotator.eulerAngles.x - level.linearCamera.thinRotX) <= 1 && Mathf.Abs(rotator.position.z - level.linearCamera.thinZ) <= 0.1f);
+        Host.Until(() => Mathf.Abs(rotator.eulerAngles.x - level.linearCamera.thinRotX) <= 1 && Mathf.Abs(rotator.position.z - level.linearCamera.thinZ) <= 0.1f);
     }
 
     [Fact]
@@ -34,7 +33,7 @@ public class DoorTests : LevelTest
     {
         Begin();
         Assert.True(level.doorTrigger.locked);
-        Touch(level.doorTrigger);
+        Host.Touch(level.doorTrigger);
         Engine.Step(100);
         Assert.True(level.player.IsCurrentlyThick());
         Assert.True(level.player.canMove);

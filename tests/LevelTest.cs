@@ -1,10 +1,9 @@
-using System;
 using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each test starts from an empty scene and loads "Level0"
+// Each test starts from an empty scene and loads "Level0" as the example does
 public abstract class LevelTest
 {
     protected Level level;
@@ -17,26 +16,10 @@ public abstract class LevelTest
         level = Level.current;
     }
 
-    // steps frames until the condition holds, and fails when it never does
-    protected void Until(Func<bool> condition)
-    {
-        for(int frame = 0; !condition(); frame++)
-        {
-            Assert.True(frame < 1000, "condition never met");
-            Engine.Step();
-        }
-    }
-
     // the player's arrival once the camera has slid in
     protected void Begin()
     {
         Engine.Step();
-        Until(() => level.player.canMove);
-    }
-
-    // delivers a trigger contact of the player, as the engine would
-    protected void Touch(Component target, string message = "OnTriggerEnter2D")
-    {
-        target.gameObject.SendMessage(message, level.playerCollider);
+        Host.Until(() => level.player.canMove);
     }
 }

@@ -19,11 +19,11 @@ public class TrailTests : LevelTest
     {
         Engine.Step();
         var cells = level.grid.GetComponentsInChildren<TrailCollider>();
-        Touch(cells[0], "OnTriggerExit2D");
-        Touch(level.blocker);
-        Touch(cells[1], "OnTriggerExit2D");
-        Touch(level.blocker, "OnTriggerExit2D");
-        Touch(cells[2], "OnTriggerExit2D");
+        Host.Touch(cells[0], "OnTriggerExit2D");
+        Host.Touch(level.blocker);
+        Host.Touch(cells[1], "OnTriggerExit2D");
+        Host.Touch(level.blocker, "OnTriggerExit2D");
+        Host.Touch(cells[2], "OnTriggerExit2D");
         cells[3].gameObject.SendMessage("OnTriggerExit2D", level.box);
         Assert.Equal(new[] { true, false, true, false }, cells.Take(4).Select(c => c.GetComponent<Renderer>().enabled));
         Assert.Equal(new[] { false, true, false, true }, cells.Take(4).Select(c => c.GetComponent<Collider2D>().isTrigger));

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-// A level built from the game's components as a Unity scene holds them; "Level0" and "Level1" are built alike
+// The level of the example and the tests, built from the game's components as a Unity scene holds them; "Level0" and "Level1" are built alike
 public class Level
 {
     // the level built last
@@ -55,8 +55,8 @@ public class Level
         player.rightFoot = Make<Transform>("RightFoot", 0.1f, -0.2f, player.transform);
         player.footstepParticles = Make<ParticleSystem>("Footsteps", 0, 0, null);
 
-        box = Make<Collider2D>("Box", 0.5f, 0, null);
-        plate = Make<PressurePlate>("Plate", 1.3f, 0, null);
+        box = Make<Collider2D>("Box", 1, 0, null);
+        plate = Make<PressurePlate>("Plate", 1.5f, 0, null);
         plate.gameObject.AddComponent<Collider2D>().isTrigger = true;
 
         door = Make<Animator>("Door", 2, 0, null);
