@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// Jobs 4 and 5: the lock, its plates, and the door to the flat world
+// Jobs 4, 5 and 6: the lock, its plates, the door's sounds and the door to the flat world
 public class DoorTests : LevelTest
 {
     [Fact]
@@ -93,6 +93,17 @@ public class DoorTests : LevelTest
         level.plate.gameObject.SendMessage("OnTriggerExit2D", level.playerCollider);
         Engine.Step();
         Assert.True(level.doorTrigger.locked);
+        Assert.Equal("door close", doorAudio.clip.name);
+    }
+
+    [Fact]
+    public void DoorStatesPlayTheirClips()
+    {
+        var doorAudio = level.door.GetComponent<AudioSource>();
+        level.door.SetBool("Open", true);
+        Assert.Equal("door open", doorAudio.clip.name);
+        Assert.True(doorAudio.isPlaying);
+        level.door.SetBool("Open", false);
         Assert.Equal("door close", doorAudio.clip.name);
     }
 }

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 9: the trail grid
+// Jobs 9 and 10: the trail grid and the mop
 public class TrailTests : LevelTest
 {
     [Fact]
@@ -31,5 +31,26 @@ public class TrailTests : LevelTest
         level.grid.Clear();
         Assert.All(cells, c => Assert.False(c.GetComponent<Renderer>().enabled));
         Assert.All(cells, c => Assert.True(c.GetComponent<Collider2D>().isTrigger));
+    }
+
+    [Fact]
+    public void MopClearsTrailAndFootstepsOnlyForFlatPlayer()
+    {
+        var player = level.player;
+        var mopAudio = level.mop.GetComponent<AudioSource>();
+        Begin();
+        Host.Walk("Vertical", 1, 10);
+        var cell = level.grid.GetComponentsInChildren<TrailCollider>()[0];
+        Host.Touch(cell, "OnTriggerExit2D");
+        Host.Touch(level.mop);
+        Assert.True(cell.GetComponent<Renderer>().enabled);
+        Assert.NotEqual(0, player.footstepParticles.particleCount);
+        Assert.False(mopAudio.isPlaying);
+
+        player.SwitchToThin();
+        level.mop.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = player.gameObject });
+        Assert.False(cell.GetComponent<Renderer>().enabled);
+        Assert.Equal(0, player.footstepParticles.particleCount);
+        Assert.True(mopAudio.isPlaying);
     }
 }
