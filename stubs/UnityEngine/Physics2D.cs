@@ -16,8 +16,7 @@ namespace UnityEngine
 
     public enum ForceMode2D
     {
-        Force,
-        Impulse
+        Impulse = 1
     }
 
     // No drag and no collisions: each frame the engine moves the transform by velocity
@@ -26,9 +25,10 @@ namespace UnityEngine
         public Vector2 velocity;
         public float mass = 1;
 
+        // an impulse, the only mode the scripts use
         public void AddForce(Vector2 force, ForceMode2D mode)
         {
-            velocity = velocity + force * ((mode == ForceMode2D.Impulse ? 1 : Time.deltaTime) / mass);
+            velocity = velocity + force * (1 / mass);
         }
     }
 
