@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 2 and 3: the camera's slide in and its stops
+// The camera's slide in and its stops
 public class CameraTests : LevelTest
 {
     [Fact]

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// Jobs 4, 5 and 6: the lock, its plates, the door's sounds and the door to the flat world
+// The lock, its plates, the door's sounds and the door to the flat world
 public class DoorTests : LevelTest
 {
     [Fact]

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1, 7 and 8: moving, holding things and footsteps
+// Moving, holding things and footsteps
 public class PlayerTests : LevelTest
 {
     [Fact]

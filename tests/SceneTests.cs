@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// Jobs 11 and 12: leaving and restarting levels, and the music that outlives them
+// Leaving and restarting levels, and the music that outlives them
 public class SceneTests : LevelTest
 {
     [Fact]

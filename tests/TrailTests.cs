@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 9 and 10: the trail grid and the mop
+// The trail grid and the mop
 public class TrailTests : LevelTest
 {
     [Fact]
