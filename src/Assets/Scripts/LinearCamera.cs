@@ -90,14 +90,14 @@ public class LinearCamera : MonoBehaviour
         // Note: most camera movement is done with the rotator.
 
         // check distances for angle and depth transitions
-        float dist = rotator.rotation.eulerAngles.x - desiredRot;
-        float dist2 = rotator.position.z - desiredZ;
+        float rotDist = rotator.rotation.eulerAngles.x - desiredRot;
+        float zDist = rotator.position.z - desiredZ;
 
         // if level transition, the camera cant do Y stuff anyways, so we only do x
         if(levelTransition)
         {
-            float angularDist = rotator.position.x - desiredX;
-            if(Mathf.Abs(angularDist) > 0.01f)
+            float xDist = rotator.position.x - desiredX;
+            if(Mathf.Abs(xDist) > 0.01f)
             {
                 float x = Mathf.SmoothDamp(rotator.position.x, desiredX, ref xVelRef, transitionTime);
                 Vector3 pos = rotator.position;
@@ -105,7 +105,7 @@ public class LinearCamera : MonoBehaviour
                 rotator.position = pos;
             }
         }
-        else if(Mathf.Abs(dist) > 1 || Mathf.Abs(dist2) > 0.1f) // otherwise do angle and depth transitions
+        else if(Mathf.Abs(rotDist) > 1 || Mathf.Abs(zDist) > 0.1f) // otherwise do angle and depth transitions
         {
             currentRotX = Mathf.SmoothDamp(currentRotX, desiredRot, ref rotVelRef, transitionTime);
             float z = Mathf.SmoothDamp(rotator.position.z, desiredZ, ref zVelRef, transitionTime);
@@ -120,8 +120,8 @@ public class LinearCamera : MonoBehaviour
         }
 
         // do Y camera transitions
-        float angularDist2 = rotator.position.y - desiredY;
-        if(Mathf.Abs(angularDist2) > 0.1f)
+        float yDist = rotator.position.y - desiredY;
+        if(Mathf.Abs(yDist) > 0.1f)
         {
             float y = Mathf.SmoothDamp(rotator.position.y, desiredY, ref yVelRef, transitionTime);
             Vector3 pos = rotator.position;
